@@ -404,7 +404,7 @@ namespace Torritix.TechHub.Plugins
     /// <summary>
     /// The connection of the peripheral device
     /// </summary>
-    internal enum DeviceConnection
+    public enum DeviceConnection
     {
         /// <summary>
         /// Unknown device
