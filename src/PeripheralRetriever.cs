@@ -308,9 +308,8 @@ namespace Torritix.TechHub.Plugins
             if (matchingDevice == null)
                 return DeviceConnection.UnknownDevice;
 
-            // The indexer is used without a ContainsKey check, so a matched device lacking this
-            // property throws; only the id and configuration keys are guarded.
-            if (!Convert.ToBoolean(matchingDevice.AvailableProperties["DevicePropKeyDeviceInLocalMachineContainer"]))
+            // A matched device lacking this property is taken as outside the local machine container.
+            if (!Convert.ToBoolean(matchingDevice.AvailableProperties.GetValueOrDefault("DevicePropKeyDeviceInLocalMachineContainer")))
             {
                 // A device outside the local machine container counts as virtual only when its
                 // configuration id contains "NO_DRV_LOCAL"; otherwise it is external.

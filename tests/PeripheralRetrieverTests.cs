@@ -105,14 +105,16 @@ namespace Torritix.TechHub.Plugins.Tests
         [Fact]
         public void GetAllPeripheralData_CategoryThatThrows_StaysEmptyAndIsLogged()
         {
-            // A matched device without DevicePropKeyDeviceInLocalMachineContainer makes the camera category throw.
-            WriteDevices(Machine.Append(Device(@"ACPI\CAMERA", "Camera", null)).ToArray());
+            // A mouse without an instance id makes the mouse category throw; a camera without
+            // DevicePropKeyDeviceInLocalMachineContainer is still collected, as external.
+            WriteDevices(Machine.Append(new Dictionary<string, string> { ["DevicePropKeyDeviceClass"] = "Mouse" }).Append(Device(@"ACPI\CAMERA", "Camera", null)).ToArray());
 
             PeripheralInfo data = new PeripheralRetriever(_log).GetAllPeripheralData()[0].Data;
 
-            Assert.Empty(data.CameraPeripheralData);
+            Assert.Empty(data.MousePeripheralData);
             Assert.Contains("Failure during the collection of peripheral information.", _log.Messages);
-            Assert.Contains(_log.Messages, message => message.StartsWith("CameraRetriever:"));
+            Assert.Contains(_log.Messages, message => message.StartsWith("MouseRetriever:"));
+            Assert.Equal(new[] { DeviceConnection.InternalDevice, DeviceConnection.ExternalDevice }, data.CameraPeripheralData.Select(camera => camera.ConnectionType));
             Assert.Single(data.MonitorPeripheralData);
             Assert.Single(data.KeyboardPeripheralData);
             Assert.Single(data.UsbPeripheralData);
