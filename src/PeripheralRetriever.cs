@@ -303,7 +303,7 @@ namespace Torritix.TechHub.Plugins
             // properties. A null id throws on ToLower, which surfaces in the caller's try block
             // and drops that whole category.
             Device matchingDevice = allDevices.Where(x => (x.AvailableProperties.ContainsKey("DevicePropKeyDeviceInstanceId") && Convert.ToString(x.AvailableProperties["DevicePropKeyDeviceInstanceId"]).ToLower().Equals(deviceInstanceID.ToLower())) ||
-            (x.AvailableProperties.ContainsKey("DevicePropKeyName") && Convert.ToString(x.AvailableProperties["DevicePropKeyName"]).ToLower().Equals(deviceInstanceID.ToLower()))).Select(y => y).FirstOrDefault();
+            (x.AvailableProperties.ContainsKey("DevicePropKeyName") && Convert.ToString(x.AvailableProperties["DevicePropKeyName"]).ToLower().Equals(deviceInstanceID.ToLower()))).FirstOrDefault();
 
             if (matchingDevice == null)
                 return DeviceConnection.UnknownDevice;
@@ -313,7 +313,7 @@ namespace Torritix.TechHub.Plugins
             {
                 // A device outside the local machine container counts as virtual only when its
                 // configuration id contains "NO_DRV_LOCAL"; otherwise it is external.
-                if (Convert.ToBoolean(matchingDevice.AvailableProperties.ContainsKey("DevicePropKeyDeviceConfigurationId")) && Convert.ToString(matchingDevice.AvailableProperties["DevicePropKeyDeviceConfigurationId"]).Contains("NO_DRV_LOCAL"))
+                if (matchingDevice.AvailableProperties.ContainsKey("DevicePropKeyDeviceConfigurationId") && Convert.ToString(matchingDevice.AvailableProperties["DevicePropKeyDeviceConfigurationId"]).Contains("NO_DRV_LOCAL"))
                     return DeviceConnection.VirtualDevice;
 
                 return DeviceConnection.ExternalDevice;
